@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+ 
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class ReplaceSelection : MonoBehaviour
+{
+}
