@@ -43,5 +43,6 @@ public class BotAdder : MonoBehaviour {
 
 	void MakeBot()
 	{
+		Instantiate(bot, transform.position + Random.insideUnitSphere * radius, Quaternion.identity);
 	}
 }

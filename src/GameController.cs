@@ -628,7 +628,7 @@ public class GameController : MonoBehaviour
     public void SwitchIntro(bool on)
     {
         // The intro pauses the game; closing it resumes play and sets the history state to Born.
-        SetPause(!on);
+        SetPause(on);
         GAME.SetActive(!on);
         intro.SetActive(on);
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class HealthPack : MonoBehaviour {
 
 	public int addH;
-	public Player player;
+	public PlayerController player;
     public Transform pos;
 	
 	// Update is called once per frame

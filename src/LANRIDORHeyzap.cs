@@ -18,8 +18,7 @@ public class LANRIDORHeyzap : MonoBehaviour {
 		// Starts above the 50 second threshold, so the first interstitial shows on the first
 		// frame.
 		t = 107;
-		// The literal placeholder is passed here, not the publisherId field.
-		HeyzapAds.start("YOUR_HEYZAP_PUBLISHER_ID",HeyzapAds.FLAG_NO_OPTIONS);
+		HeyzapAds.start(publisherId,HeyzapAds.FLAG_NO_OPTIONS);
 
 		if (test)
 			HeyzapAds.showMediationTestSuite ();

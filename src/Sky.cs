@@ -64,3 +64,17 @@ public class CloudParameters
 	public float Scale1 = 3;
 	public float Scale2 = 7;
 }
+
+/// <summary>
+/// Holds the sky's parameter groups; SkyCamera keeps it centred on the camera. Drawing the sky is
+/// the renderer's.
+/// </summary>
+public class Sky : MonoBehaviour
+{
+	public CycleParameters Cycle;
+	public DayParameters Day;
+	public SunParameters Sun;
+	public NightParameters Night;
+	public MoonParameters Moon;
+	public CloudParameters Clouds;
+}
