@@ -30,7 +30,7 @@ public static class Application
 
     public static void RegisterLevel(string name, Action loader) => levels[name] = loader;
 
-    // Destroys every object of the scene, then calls the loader the host registered.
+    // Clears the scene as Engine.Clear does, then calls the loader the host registered.
     public static void LoadLevel(string name)
     {
         if (!levels.TryGetValue(name, out Action loader))
@@ -38,7 +38,7 @@ public static class Application
             Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been registered.");
             return;
         }
-        Engine.DestroyAll();
+        Engine.Clear();
         loader();
     }
 

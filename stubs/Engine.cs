@@ -89,7 +89,8 @@ public static class Engine
         Input.EndFrame();
     }
 
-    // Destroys every object at once and resets time, input and the quit request: a fresh start for hosts and tests.
+    // Destroys every object at once and resets time, input and the quit request: a fresh start for hosts and tests,
+    // and what Application.LoadLevel does before calling the loader.
     public static void Clear()
     {
         DestroyAll();
@@ -101,7 +102,7 @@ public static class Engine
         Application.quitRequested = false;
     }
 
-    internal static void DestroyAll()
+    static void DestroyAll()
     {
         // Messages sent while destroying may make objects; those go too.
         for (int pass = 0; pass < 10; pass++)

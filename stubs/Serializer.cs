@@ -141,12 +141,13 @@ static class Serializer
             IEnumerable<FieldInfo> fields = IsEngineType(t)
                 ? t.GetFields(Declared).Where(f => !f.IsInitOnly && !Marked(f, typeof(NonSerializedAttribute)))
                 : ScriptFields(t);
-            foreach (FieldInfo f in fields) f.SetValue(to, Copy(f.GetValue(from), map, 0));
+            foreach (FieldInfo f in fields) f.SetValue(to, Copy(f.GetValue(from), f.FieldType, map, 0));
         }
     }
 
-    // References into the original's hierarchy point at their clones; arrays, lists and plain objects are copied deep.
-    static object Copy(object value, Dictionary<Object, Object> map, int depth)
+    // References into the original's hierarchy point at their clones; arrays, lists and plain objects are copied deep,
+    // plain objects as their declared type, as the engine stores them.
+    static object Copy(object value, Type declared, Dictionary<Object, Object> map, int depth)
     {
         if (value == null || value is string || value.GetType().IsValueType) return value;
         if (value is Object o) return map.TryGetValue(o, out Object clone) ? clone : o;
@@ -154,25 +155,26 @@ static class Serializer
         if (value is Array array)
         {
             Array copy = Array.CreateInstance(t.GetElementType(), array.Length);
-            for (int i = 0; i < array.Length; i++) copy.SetValue(Copy(array.GetValue(i), map, depth + 1), i);
+            for (int i = 0; i < array.Length; i++) copy.SetValue(Copy(array.GetValue(i), t.GetElementType(), map, depth + 1), i);
             return copy;
         }
         if (IsList(t))
         {
             IList copy = (IList)Activator.CreateInstance(t);
-            foreach (object item in (IList)value) copy.Add(Copy(item, map, depth + 1));
+            foreach (object item in (IList)value) copy.Add(Copy(item, t.GetGenericArguments()[0], map, depth + 1));
             return copy;
         }
         if (value is IDictionary dictionary && t.IsGenericType)
         {
             IDictionary copy = (IDictionary)Activator.CreateInstance(t);
-            foreach (DictionaryEntry e in dictionary) copy[e.Key] = Copy(e.Value, map, depth + 1);
+            foreach (DictionaryEntry e in dictionary) copy[e.Key] = Copy(e.Value, t.GetGenericArguments()[1], map, depth + 1);
             return copy;
         }
-        if (!IsPlainClass(t)) return value;
+        if (IsPlainClass(declared)) t = declared;
+        else if (!IsPlainClass(t)) return value;
         if (depth >= MaxDepth) return null;
         object plain = NewInstance(t);
-        foreach (FieldInfo f in PlainFields(t)) f.SetValue(plain, Copy(f.GetValue(value), map, depth + 1));
+        foreach (FieldInfo f in PlainFields(t)) f.SetValue(plain, Copy(f.GetValue(value), f.FieldType, map, depth + 1));
         return plain;
     }
 }

@@ -282,6 +282,8 @@ public class JobTests
 		}
 		Assert.Equal(3, Play.Count(ItemType.Wood));
 		Assert.Null(GameObject.Find("Tree"));
+		Play.Do("attack");
+		Assert.False(game.weaponController.weapons[0].swingDone);
 	}
 
 	[Fact]
