@@ -9,6 +9,7 @@ public static class GameScene
 {
 	public static PlayerController Player;
 	public static Animator WeaponAnimator;
+	public static GameObject PauseMenu;
 
 	/// <summary>
 	/// Builds the level under an inactive root, then activates it, so every field is set before the
@@ -120,7 +121,7 @@ public static class GameScene
 		GameObject screenLose = Make("ScreenLose", canvas.transform, Vector3.zero, null, false);
 		GameObject intro = Make("Intro", canvas.transform, Vector3.zero, null, false);
 		GameObject tutor = Make("Tutor", canvas.transform, Vector3.zero, null, false);
-		GameObject pauseMenu = Make("PauseMenu", canvas.transform, Vector3.zero, null, false);
+		GameObject pauseMenu = PauseMenu = Make("PauseMenu", canvas.transform, Vector3.zero, null, false);
 		GameObject greenScreen = Make("GreenScreen", canvas.transform, Vector3.zero, null, false);
 		GameObject glasses = Make("Glasses", canvas.transform, Vector3.zero, null, false);
 		Animator redEffect = Make("RedEffect", canvas.transform).AddComponent<Animator>();

@@ -52,7 +52,12 @@ public static class Program
 		{
 		case "play/0": game.SwitchIntro(false); break;
 		case "tutor/0": game.OpenTutor(); break;
-		case "pause/1" when w[1] == "on" || w[1] == "off": game.SetPause(w[1] == "on"); break;
+		case "pause/1" when w[1] == "on" || w[1] == "off":
+			// The pause button opens the pause menu; its resume button, like the tutorial's, closes the panel.
+			GameScene.PauseMenu.SetActive(w[1] == "on");
+			game.tutor.SetActive(false);
+			game.SetPause(w[1] == "on");
+			break;
 		case "map/1" when w[1] == "on" || w[1] == "off": game.ShowHideMap(w[1] == "on"); break;
 		case "goto/3" when numbers: GameScene.Player.transform.position = new Vector3(n[0], n[1], n[2]); break;
 		case "wait/1" when numbers && n[0] >= 0: Engine.Run(n[0]); return null;
@@ -106,8 +111,8 @@ public static class Program
 		string bars = string.Join("  ", new[] { d.barHealth, d.barEnergy, d.barFulness, d.barOxygen, d.barWater, d.barWarm }
 			.Select(b => b.name.Substring(3).ToLower() + " " + b.pcur + "/" + b.pmax));
 		string backpack = string.Join(", ", InventoryBackpack.Instance.itemsDictionary.Values.Select(i => i.itemStats.itemName + " x" + i.count));
-		string[] screens = { "intro", "tutor", "win", "lose", "map", "inventory", "loot button", "green screen", "oxygen bar" };
-		GameObject[] objects = { game.intro, game.tutor, game.ScreenWin, game.ScreenLose, game.minimapCamera,
+		string[] screens = { "intro", "tutor", "pause menu", "win", "lose", "map", "inventory", "loot button", "green screen", "oxygen bar" };
+		GameObject[] objects = { game.intro, game.tutor, GameScene.PauseMenu, game.ScreenWin, game.ScreenLose, game.minimapCamera,
 			game.weaponController.inventoryWindow, game.LootButton, GameObject.Find("GreenScreen"), d.barOxygen.BarIndicator };
 		string open = string.Join(", ", screens.Where((s, i) => objects[i] != null && objects[i].activeInHierarchy));
 		Vector3 p = game.playerController.transform.position;

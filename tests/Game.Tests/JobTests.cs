@@ -26,7 +26,7 @@ public class JobTests
 		Assert.Equal(0f, Time.timeScale);
 		Play.Do("pause off");
 		Assert.Equal(1f, Time.timeScale);
-		game.tutor.SetActive(false);
+		Assert.False(game.tutor.activeSelf);
 		Play.Do("tutor");
 		Assert.False(game.tutor.activeSelf);
 		Play.Do("pause on");
@@ -375,9 +375,9 @@ public class JobTests
 
 		ShowHideUrls urls = Object.FindObjectOfType<ShowHideUrls>();
 		Assert.False(urls.btn1.activeSelf);
-		urls.menu[0].SetActive(true);
-		Play.Do("wait 0.1");
+		Play.Do("pause on");
 		Assert.True(urls.btn2.activeSelf);
+		Play.Do("pause off");
 
 		Material mat = new Material("fur");
 		Object.FindObjectOfType<MaterialChanger>().ChandeMaterial(mat);
