@@ -5,19 +5,14 @@ public static class HeyzapAds
 {
     public const int FLAG_NO_OPTIONS = 0;
 
-    static string publisherId;
-
-    internal static string Publisher { get { return publisherId ?? "(not started)"; } }
-
     public static void start(string publisherId, int flags)
     {
-        HeyzapAds.publisherId = publisherId;
         Debug.Log("Heyzap: started with publisher id " + publisherId + " (flags " + flags + ")");
     }
 
     public static void showMediationTestSuite()
     {
-        Debug.Log("Heyzap: would show the mediation test suite (publisher id " + Publisher + ")");
+        Debug.Log("Heyzap: would show the mediation test suite");
     }
 }
 
@@ -28,7 +23,7 @@ public static class HZBannerAd
 
     public static void show(string position)
     {
-        Debug.Log("Heyzap: would show a banner at the " + position + " (publisher id " + HeyzapAds.Publisher + ")");
+        Debug.Log("Heyzap: would show a banner at the " + position);
     }
 }
 
@@ -36,13 +31,8 @@ public static class HZInterstitialAd
 {
     public static void show(string tag)
     {
-        Debug.Log("Heyzap: would show an interstitial, tag " + tag + " (publisher id " + HeyzapAds.Publisher + ")");
+        Debug.Log("Heyzap: would show an interstitial, tag " + tag);
     }
 }
 
-public enum ADCVideoZoneType
-{
-    None,
-    Interstitial,
-    V4VC
-}
+public enum ADCVideoZoneType { }

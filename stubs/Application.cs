@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 
 namespace UnityEngine;
 
@@ -13,9 +12,6 @@ public static class Application
 {
     static string dataPath = Path.Combine(Path.GetTempPath(), "UnityStandIn");
     static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
-
-    // Set by Quit, so that a host loop can stop.
-    public static bool quitRequested;
 
     // Setting it (even to the same folder) drops the PlayerPrefs in memory: the next use reads that folder's file.
     public static string persistentDataPath
@@ -47,7 +43,6 @@ public static class Application
         foreach (MonoBehaviour mb in Engine.Behaviours())
             if (mb.awoken && !mb.destroyed) Engine.Send(mb, "OnApplicationQuit");
         PlayerPrefs.Save();
-        quitRequested = true;
     }
 }
 
@@ -59,7 +54,7 @@ public static class Resources
     public static Object Load(string path) => prefabs.TryGetValue(path, out Object prefab) && prefab != null ? prefab : null;
 }
 
-// The file has a line per key: type (i, f or s), tab, key, tab, value; backslashes, tabs and newlines escaped.
+// The file has a line per key: type (i, f or s), tab, key, tab, value (no key or value holds a tab or a newline).
 public static class PlayerPrefs
 {
     static Dictionary<string, object> values;
@@ -80,8 +75,8 @@ public static class PlayerPrefs
 
     public static void Save()
     {
-        IEnumerable<string> lines = Values.Select(e => (e.Value is int ? "i" : e.Value is float ? "f" : "s") + "\t" + Escape(e.Key) + "\t"
-            + Escape(e.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(e.Value, CultureInfo.InvariantCulture)));
+        IEnumerable<string> lines = Values.Select(e => (e.Value is int ? "i" : e.Value is float ? "f" : "s") + "\t" + e.Key + "\t"
+            + (e.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(e.Value, CultureInfo.InvariantCulture)));
         Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllLines(FilePath, lines);
     }
@@ -92,29 +87,11 @@ public static class PlayerPrefs
         if (!File.Exists(FilePath)) return read;
         foreach (string[] parts in File.ReadAllLines(FilePath).Select(line => line.Split('\t')).Where(p => p.Length == 3))
         {
-            string key = Unescape(parts[1]), text = Unescape(parts[2]);
+            string key = parts[1], text = parts[2];
             if (parts[0] == "s") read[key] = text;
             else if (parts[0] == "i" && int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i)) read[key] = i;
             else if (parts[0] == "f" && float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) read[key] = f;
         }
         return read;
-    }
-
-    static string Escape(string s) => s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-
-    static string Unescape(string s)
-    {
-        StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < s.Length; i++)
-        {
-            char c = s[i];
-            if (c == '\\' && i + 1 < s.Length)
-            {
-                c = s[++i];
-                c = c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c;
-            }
-            sb.Append(c);
-        }
-        return sb.ToString();
     }
 }

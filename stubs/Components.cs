@@ -49,7 +49,6 @@ public class Animator : Behaviour
 
     public void SetFloat(string name, float value) => floats[name] = value;
     public int GetInteger(string name) => ints.TryGetValue(name, out int v) ? v : 0;
-    public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
 
     void Schedule(EventSpec e)
     {
@@ -111,7 +110,7 @@ public class AudioSource : Behaviour
         Debug.Log("Playing clip '" + (clip == null ? "null" : clip.name) + "' at " + position);
 }
 
-public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Nothing = 4 }
 
 public class Camera : Behaviour
 {

@@ -89,17 +89,15 @@ public static class Engine
         Input.EndFrame();
     }
 
-    // Destroys every object at once and resets time, input and the quit request: a fresh start for hosts and tests,
-    // and what Application.LoadLevel does before calling the loader.
+    // Destroys every object at once and resets time and input: a fresh start for hosts and tests, and what
+    // Application.LoadLevel does before calling the loader. Time.timeScale stays, as the engine keeps it across loads.
     public static void Clear()
     {
         DestroyAll();
-        Time.timeScale = 1f;
         Time.frameCount = 0;
         Time.deltaTime = 0f;
         now = fixedAccumulator = 0;
         Input.EndFrame();
-        Application.quitRequested = false;
     }
 
     static void DestroyAll()
@@ -194,7 +192,6 @@ public static class Engine
     {
         if (obj == null || obj.dying) return;
         if (obj is GameObject go) DestroyGameObject(go);
-        else if (obj is Transform) Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
         else if (obj is Component c) DestroyComponents(new List<Component> { c });
         else obj.destroyed = true;
     }
@@ -215,14 +212,12 @@ public static class Engine
         foreach (Transform child in go.trs.children) Subtree(child.owner, into);
     }
 
-    // OnDisable to the live ones, then OnDestroy to those that woke, then gone.
+    // OnDisable to the live ones, then gone.
     static void DestroyComponents(List<Component> list)
     {
         foreach (Component c in list) c.dying = true;
         foreach (MonoBehaviour mb in list.OfType<MonoBehaviour>())
             if (!mb.destroyed) SetLive(mb, false);
-        foreach (MonoBehaviour mb in list.OfType<MonoBehaviour>())
-            if (mb.awoken && !mb.destroyed) Send(mb, "OnDestroy");
         foreach (Component c in list)
         {
             c.destroyed = true;
@@ -323,7 +318,7 @@ public static class Engine
             return;
         }
         co.yieldFrame = Time.frameCount;
-        co.waitingFor = current is IEnumerator nested ? StartCoroutine(co.owner, nested) : current;
+        co.waitingFor = current;
         if (current is WaitForSeconds wait) co.resumeAt = now + wait.seconds;
     }
 
@@ -332,8 +327,7 @@ public static class Engine
         if (co.done || co.owner.destroyed) return false;
         if (co.waitingFor is WaitForEndOfFrame) return endOfFrame;
         if (endOfFrame || Time.frameCount <= co.yieldFrame) return false;
-        if (co.waitingFor is WaitForSeconds) return now + Slack >= co.resumeAt;
-        return !(co.waitingFor is Coroutine inner) || inner.done;
+        return !(co.waitingFor is WaitForSeconds) || now + Slack >= co.resumeAt;
     }
 
     static void ResumeCoroutines(bool endOfFrame)

@@ -8,10 +8,6 @@ namespace UnityEngine;
 
 public enum KeyCode
 {
-    None = 0,
-    Return = 13,
-    Escape = 27,
-    Space = 32,
     A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
 }
 
@@ -26,7 +22,6 @@ public enum TouchPhase
 
 public struct Touch
 {
-    public int fingerId;
     public Vector2 position;
     public TouchPhase phase;
 }
@@ -39,8 +34,6 @@ public static class Input
     public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
     public static Touch[] touches { get { return (Touch[])current.Clone(); } }
-
-    public static int touchCount { get { return current.Length; } }
 
     // Host API: the key counts as pressed during the next frame only.
     public static void PressKey(KeyCode key) { keysDown.Add(key); }
@@ -57,7 +50,6 @@ public static class Input
 
 public static class Screen
 {
-    public static int width { get; set; } = 1920;
     public static int height { get; set; } = 1080;
 }
 

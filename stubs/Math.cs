@@ -12,7 +12,6 @@ public struct Vector2
     public Vector2(float x, float y) { this.x = x; this.y = y; }
 
     public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-    public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 }
 
 public struct Vector3
@@ -32,9 +31,7 @@ public struct Vector3
     public static Vector3 up => new Vector3(0f, 1f, 0f);
     public static Vector3 down => new Vector3(0f, -1f, 0f);
     public static Vector3 forward => new Vector3(0f, 0f, 1f);
-    public static Vector3 back => new Vector3(0f, 0f, -1f);
     public static Vector3 right => new Vector3(1f, 0f, 0f);
-    public static Vector3 left => new Vector3(-1f, 0f, 0f);
 
     public float sqrMagnitude => x * x + y * y + z * z;
     public float magnitude => (float)Math.Sqrt(sqrMagnitude);
@@ -191,8 +188,6 @@ public struct Ray
 
 public static class Mathf
 {
-    public const float PI = (float)Math.PI;
-
     public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
     public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
     public static float Clamp01(float value) => Clamp(value, 0f, 1f);

@@ -26,7 +26,6 @@ public class Object
     public static implicit operator bool(Object o) => (object)o != null && !o.destroyed;
     public override bool Equals(object other) => (other == null || other is Object) && Same(this, (Object)other);
     public override int GetHashCode() => id;
-    public override string ToString() => destroyed ? "null" : name + " (" + GetType().FullName + ")";
 
     public static Object Instantiate(Object original) => Serializer.Clone(original, null, null);
     public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Serializer.Clone(original, position, rotation);

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's physics: not the engine; enough for the game's scripts to run here.
-// Colliders are world-axis boxes; each fixed step sends trigger and collision messages; raycasts hit those boxes.
+// Colliders are world-axis boxes; each fixed step lets bodies fall, then sends trigger and collision messages;
+// raycasts hit those boxes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -44,19 +45,6 @@ public class BoxCollider : Collider
     }
 }
 
-public class SphereCollider : Collider
-{
-    public Vector3 center;
-    public float radius = 0.5f;
-
-    internal override void GetBounds(out Vector3 min, out Vector3 max)
-    {
-        Vector3 s = owner.trs.lossyScale;
-        float r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-        Box(center, new Vector3(r, r, r), out min, out max);
-    }
-}
-
 public class Rigidbody : Component
 {
     public bool isKinematic;
@@ -91,8 +79,9 @@ public static class Physics
 
     internal static void Step(float dt)
     {
+        List<Collider> solid = ValidColliders().Where(c => !c.isTrigger).ToList();
         foreach (Rigidbody body in Engine.objects.Where(go => !go.destroyed && go.activeInHierarchy).SelectMany(go => go.components.OfType<Rigidbody>()))
-            if (!body.isKinematic) body.owner.trs.position += body.velocity * dt;
+            if (!body.isKinematic) Fall(body, dt, solid);
 
         List<Collider> all = ValidColliders();
         int n = all.Count;
@@ -133,6 +122,29 @@ public static class Physics
             Vector3 va = ra == null ? Vector3.zero : ra.velocity, vb = rb == null ? Vector3.zero : rb.velocity;
             SendPair(a, b, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = vb - va }, new Collision { collider = a, relativeVelocity = va - vb });
         }
+        // A collider that a message switched off (or destroyed) loses its contacts: switched on again, it enters anew.
+        touching.RemoveWhere(p => !p.Item1.Valid || !p.Item2.Valid);
+    }
+
+    // Gravity, plainly: the body gains downward speed and moves by its velocity; where its solid colliders then overlap
+    // solid colliders not its own, it is set on top of the highest and stops falling. No bounce, no sideways push.
+    static void Fall(Rigidbody body, float dt, List<Collider> solid)
+    {
+        body.velocity += Vector3.down * (9.81f * dt);
+        body.owner.trs.position += body.velocity * dt;
+        float lift = float.NegativeInfinity;
+        foreach (Collider own in solid.Where(c => ReferenceEquals(c.Body(), body)))
+        {
+            own.GetBounds(out Vector3 min, out Vector3 max);
+            foreach (Collider other in solid.Where(c => !ReferenceEquals(c.Body(), body)))
+            {
+                other.GetBounds(out Vector3 otherMin, out Vector3 otherMax);
+                if (Overlap(min, max, otherMin, otherMax)) lift = Math.Max(lift, otherMax.y - min.y);
+            }
+        }
+        if (float.IsNegativeInfinity(lift)) return;
+        body.owner.trs.position += Vector3.up * lift;
+        body.velocity = new Vector3(body.velocity.x, 0f, body.velocity.z);
     }
 
     static void SendPair(Collider a, Collider b, string message, object toA, object toB)
@@ -147,7 +159,6 @@ public static class Physics
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) =>
         Raycast(origin, direction, out hitInfo, float.PositiveInfinity);
 
-    public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity);
     public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
 
     // The nearest collider bounds along the ray (triggers too), leaving out colliders that hold the origin.

@@ -5,13 +5,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine;
 
 static class Serializer
 {
-    const int MaxDepth = 10;
     const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
     static bool IsEngineType(Type t) => t.Assembly == typeof(Object).Assembly;
@@ -43,52 +41,45 @@ static class Serializer
             foreach (FieldInfo f in ScriptFields(t)) yield return f;
     }
 
-    static object NewInstance(Type t)
-    {
-        try { return Activator.CreateInstance(t, true); }
-        catch (MissingMethodException) { return RuntimeHelpers.GetUninitializedObject(t); }
-    }
-
     // ---- AddComponent: the deserializer leaves empty strings, arrays, lists and plain objects where fields are null ----
 
     internal static void FillDefaults(Component c)
     {
         for (Type t = c.GetType(); !IsEngineType(t); t = t.BaseType)
-            foreach (FieldInfo f in ScriptFields(t)) FillField(c, f, 0);
+            foreach (FieldInfo f in ScriptFields(t)) FillField(c, f);
     }
 
-    static void FillField(object target, FieldInfo f, int depth)
+    static void FillField(object target, FieldInfo f)
     {
         object value = f.GetValue(target);
-        if (value != null) FillInside(value, depth);
-        else if ((value = EmptyValue(f.FieldType, depth)) != null) f.SetValue(target, value);
+        if (value != null) FillInside(value);
+        else if ((value = EmptyValue(f.FieldType)) != null) f.SetValue(target, value);
     }
 
-    static object EmptyValue(Type t, int depth)
+    static object EmptyValue(Type t)
     {
         if (t == typeof(string)) return "";
         if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
         if (IsList(t)) return Activator.CreateInstance(t);
-        if (!IsPlainClass(t) || depth >= MaxDepth) return null;
-        object o = NewInstance(t);
-        FillInside(o, depth + 1);
+        if (!IsPlainClass(t)) return null;
+        object o = Activator.CreateInstance(t, true);
+        FillInside(o);
         return o;
     }
 
-    static void FillInside(object value, int depth)
+    static void FillInside(object value)
     {
         Type t = value.GetType();
-        if (depth >= MaxDepth) return;
         if (value is IList list && (t.IsArray || IsList(t)))
         {
             Type element = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
             if (element != typeof(string) && !IsPlainClass(element)) return;
             for (int i = 0; i < list.Count; i++)
-                if (list[i] == null) list[i] = EmptyValue(element, depth + 1);
-                else FillInside(list[i], depth + 1);
+                if (list[i] == null) list[i] = EmptyValue(element);
+                else FillInside(list[i]);
         }
         else if (IsPlainClass(t))
-            foreach (FieldInfo f in PlainFields(t)) FillField(value, f, depth + 1);
+            foreach (FieldInfo f in PlainFields(t)) FillField(value, f);
     }
 
     // ---- Instantiate ----
@@ -123,7 +114,7 @@ static class Serializer
         foreach (Component c in source.components)
         {
             if (c is Transform || c.destroyed) continue;
-            Component copy = (Component)NewInstance(c.GetType());
+            Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
             copy.owner = go;
             go.components.Add(copy);
             map[c] = copy;
@@ -141,13 +132,13 @@ static class Serializer
             IEnumerable<FieldInfo> fields = IsEngineType(t)
                 ? t.GetFields(Declared).Where(f => !f.IsInitOnly && !Marked(f, typeof(NonSerializedAttribute)))
                 : ScriptFields(t);
-            foreach (FieldInfo f in fields) f.SetValue(to, Copy(f.GetValue(from), f.FieldType, map, 0));
+            foreach (FieldInfo f in fields) f.SetValue(to, Copy(f.GetValue(from), f.FieldType, map));
         }
     }
 
     // References into the original's hierarchy point at their clones; arrays, lists and plain objects are copied deep,
     // plain objects as their declared type, as the engine stores them.
-    static object Copy(object value, Type declared, Dictionary<Object, Object> map, int depth)
+    static object Copy(object value, Type declared, Dictionary<Object, Object> map)
     {
         if (value == null || value is string || value.GetType().IsValueType) return value;
         if (value is Object o) return map.TryGetValue(o, out Object clone) ? clone : o;
@@ -155,26 +146,25 @@ static class Serializer
         if (value is Array array)
         {
             Array copy = Array.CreateInstance(t.GetElementType(), array.Length);
-            for (int i = 0; i < array.Length; i++) copy.SetValue(Copy(array.GetValue(i), t.GetElementType(), map, depth + 1), i);
+            for (int i = 0; i < array.Length; i++) copy.SetValue(Copy(array.GetValue(i), t.GetElementType(), map), i);
             return copy;
         }
         if (IsList(t))
         {
             IList copy = (IList)Activator.CreateInstance(t);
-            foreach (object item in (IList)value) copy.Add(Copy(item, t.GetGenericArguments()[0], map, depth + 1));
+            foreach (object item in (IList)value) copy.Add(Copy(item, t.GetGenericArguments()[0], map));
             return copy;
         }
         if (value is IDictionary dictionary && t.IsGenericType)
         {
             IDictionary copy = (IDictionary)Activator.CreateInstance(t);
-            foreach (DictionaryEntry e in dictionary) copy[e.Key] = Copy(e.Value, t.GetGenericArguments()[1], map, depth + 1);
+            foreach (DictionaryEntry e in dictionary) copy[e.Key] = Copy(e.Value, t.GetGenericArguments()[1], map);
             return copy;
         }
         if (IsPlainClass(declared)) t = declared;
         else if (!IsPlainClass(t)) return value;
-        if (depth >= MaxDepth) return null;
-        object plain = NewInstance(t);
-        foreach (FieldInfo f in PlainFields(t)) f.SetValue(plain, Copy(f.GetValue(value), f.FieldType, map, depth + 1));
+        object plain = Activator.CreateInstance(t, true);
+        foreach (FieldInfo f in PlainFields(t)) f.SetValue(plain, Copy(f.GetValue(value), f.FieldType, map));
         return plain;
     }
 }

@@ -41,12 +41,6 @@ public class Transform : Component
     {
         if (newParent != null && newParent.destroyed) newParent = null;
         if (ReferenceEquals(newParent, parentT)) return;
-        for (Transform t = newParent; t != null; t = t.parentT)
-            if (ReferenceEquals(t, this))
-            {
-                Debug.LogError("Can't make '" + name + "' a child of its own descendant.");
-                return;
-            }
         Vector3 pos = position, scale = lossyScale;
         Quaternion rot = rotation;
         parentT?.children.Remove(this);
