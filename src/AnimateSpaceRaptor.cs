@@ -19,6 +19,7 @@ public class AnimateSpaceRaptor : MonoBehaviour
 	private void Start()
 	{
 		this.startPosition = base.transform.position;
+		this.nextPosition = this.startPosition;
 		base.InvokeRepeating("SlowUpdate", this.slowUpdateRate, this.slowUpdateRate);
 	}
 

@@ -504,10 +504,11 @@ public class GameController : MonoBehaviour
     public void LootTheItem(ItemType type, int count)
     {
         // Runs before the count update, so the "already holds a cage" check sees the state prior
-        // to this pickup.
+        // to this pickup; a refused part is not added.
         if (type == ItemType.CageDetails)
         {
-            SpecialForCageDetails();
+            if (!SpecialForCageDetails())
+                return;
         }
 
         // Turned on so that a newly added slot is laid out.
@@ -532,12 +533,12 @@ public class GameController : MonoBehaviour
         lootJournal.AddText(String.Format(lootPhraseFormat, ItemsSetup.Instance.itemsDictionary[type].itemName, count), true);
     }
 
-    public void SpecialForCageDetails()
+    public bool SpecialForCageDetails()
     {
         if (InventoryBackpack.Instance.itemsDictionary.ContainsKey(ItemType.CageDetails))
         {
             lootJournal.AddText(notMorethanoneCagesString, true);
-            return;
+            return false;
         }
 
         // Each new cage part moves the story forward one phrase.
@@ -563,6 +564,7 @@ public class GameController : MonoBehaviour
                 pointingArrow.gameObject.SetActive(false);
         }
 
+        return true;
     }
 
     public bool ConsumeItem(ItemType type)

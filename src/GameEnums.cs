@@ -21,7 +21,7 @@ public enum WeaponType
 }
 
 /// <summary>
-/// Which swing or shot a weapon plays; WeaponStats holds one and nothing reads a value yet.
+/// Which swing or shot a weapon plays; WeaponStats holds one.
 /// </summary>
 public enum AnimationType
 {

@@ -19,24 +19,23 @@ public abstract class Inventory : MonoBehaviour
 	/// </summary>
 	public void UpdateItemCount(ItemType type, int count)
 	{
-		InventoryItem item;
 		if(count <= 0)
 		{
-			if(itemsDictionary.TryGetValue(type, out item))
+			if(itemsDictionary.ContainsKey(type))
 			{
+				Destroy(itemsDictionary[type].gameObject);
 				itemsDictionary.Remove(type);
-				Destroy(item.gameObject);
 			}
 			return;
 		}
-		if(!itemsDictionary.TryGetValue(type, out item))
+		if(!itemsDictionary.ContainsKey(type))
 		{
-			item = Instantiate(slotPrefab);
+			InventoryItem item = Instantiate(slotPrefab);
 			item.transform.SetParent(gridLayoutGroup.transform, false);
 			item.parentInventory = this;
 			item.itemStats = ItemsSetup.Instance.itemsDictionary[type];
 			itemsDictionary.Add(type, item);
 		}
-		item.count = count;
+		itemsDictionary[type].count = count;
 	}
 }

@@ -16,10 +16,9 @@ public class InventoryBackpack : Inventory
 
 	public void RemoveItem(ItemType type)
 	{
-		InventoryItem item;
-		if(itemsDictionary.TryGetValue(type, out item))
+		if(itemsDictionary.ContainsKey(type))
 		{
-			UpdateItemCount(type, item.count - 1);
+			UpdateItemCount(type, itemsDictionary[type].count - 1);
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// On the player object, tagged Player. Moving it is the first-person controller's work.
+/// On the player object, tagged Player, beside the first-person controller that moves it.
 /// </summary>
 public class PlayerController : MonoBehaviour
 {

@@ -43,8 +43,11 @@ public class RecipeDetails : MonoBehaviour
 		StringBuilder sb = new StringBuilder();
 		foreach(CraftingIngredient ci in selectedRecipe.ingredients)
 		{
-			InventoryItem held;
-			int count = InventoryBackpack.Instance.itemsDictionary.TryGetValue(ci.type, out held) ? held.count : 0;
+			int count = 0;
+			if(InventoryBackpack.Instance.itemsDictionary.ContainsKey(ci.type))
+			{
+				count = InventoryBackpack.Instance.itemsDictionary[ci.type].count;
+			}
 			sb.AppendLine(ItemsSetup.Instance.itemsDictionary[ci.type].itemName + " " + count + "/" + ci.count);
 		}
 		text.text = sb.ToString();

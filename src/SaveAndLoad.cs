@@ -80,9 +80,11 @@ public class SaveAndLoad : MonoBehaviour
 		}
 	}
 
+	// A quit after death keeps the last living save.
 	void OnApplicationQuit()
 	{
-		Save();
+		if(GameController.Instance.playerController.isActive)
+			Save();
 	}
 
 	private static IEnumerable<FieldInfo> SavedFields(MonoBehaviour mb)

@@ -66,8 +66,7 @@ public class CloudParameters
 }
 
 /// <summary>
-/// Holds the sky's parameter groups; SkyCamera keeps it centred on the camera. Drawing the sky is
-/// the renderer's.
+/// Holds the sky's parameter groups; SkyCamera keeps it centred on the camera.
 /// </summary>
 public class Sky : MonoBehaviour
 {
