@@ -75,6 +75,7 @@ public static class GameScene
 		cam.AddComponent<CamSwipe>();
 		PointingArrow arrow = Make("PointingArrow", cam.transform, new Vector3(0, 1.3f, 1), null, false).AddComponent<PointingArrow>();
 		arrow.arrowTransform = Make("Arrow", arrow.transform).transform;
+		player.transform.position = new Vector3(0, 1, -4); // off the spawn points: one of them places it
 
 		Box(Make("Ground", r, new Vector3(0, -0.5f, 0)), new Vector3(400, 1, 400), false);
 
@@ -148,6 +149,7 @@ public static class GameScene
 		GameController game = gc.AddComponent<GameController>();
 		PlayerData data = gc.GetComponent<PlayerData>();
 		data.healthMax = data.energyMax = data.fulnessMax = data.oxygenMax = data.waterMax = data.warmMax = 100f;
+		data.warmRegenPerSecond = -0.2f;
 		data.barHealth = health; data.barEnergy = energy; data.barFulness = fulness;
 		data.barOxygen = oxygen; data.barWater = water; data.barWarm = warm;
 		data.underwaterCamera = underwater;
@@ -251,18 +253,20 @@ public static class GameScene
 		Box(crate, Vector3.one, false);
 		crate.AddComponent<BreakableRigidbody>();
 
-		// Animal bots: a spawner that loads them from Resources, and an adder.
-		GameObject wolf = Wolf(prefabs.transform);
+		// Animal bots: a spawner that loads wolves from Resources, and an adder that makes a deer.
+		GameObject wolf = Animal("Wolf", prefabs.transform, BotAggroType.Strong);
 		Resources.Register("Bots/Wolf", wolf);
-		SpawnAnimalBot botSpawner = Make("BotSpawner", r, new Vector3(60, 0, 60)).AddComponent<SpawnAnimalBot>();
+		SpawnAnimalBot botSpawner = Make("BotSpawner", r, new Vector3(60, 1, 60)).AddComponent<SpawnAnimalBot>();
 		botSpawner.gameObject.AddComponent<MeshRenderer>();
 		botSpawner.gameObject.AddComponent<MeshFilter>();
 		botSpawner.prefabNames = new string[] { "Wolf" };
 		botSpawner.dlow = 20f;
 		botSpawner.randomRange = 2;
 		botSpawner.max = 3;
-		BotAdder adder = Make("BotAdder", r, new Vector3(-60, 0, 60)).AddComponent<BotAdder>();
-		adder.bot = wolf;
+		Box(Make("Wall", r, new Vector3(70, 1, 60)), new Vector3(0.5f, 2, 10), false);
+		Box(Make("BotBorder", r, new Vector3(60, 1, 70), "botBorder"), new Vector3(10, 2, 0.5f), true);
+		BotAdder adder = Make("BotAdder", r, new Vector3(-60, 3, 60)).AddComponent<BotAdder>();
+		adder.bot = Animal("Deer", prefabs.transform, BotAggroType.Flee);
 		adder.radius = 3f;
 
 		LANRIDORHeyzap ads = Make("Ads", r).AddComponent<LANRIDORHeyzap>();
@@ -274,31 +278,33 @@ public static class GameScene
 	}
 
 	/// <summary>
-	/// A wolf: a solid body tagged Animal with a Rigidbody, its attack's animation events, a melee
-	/// trigger that its swing switches on, and an HP bar.
+	/// An animal: a solid body tagged Animal with a Rigidbody, its attack's animation events, a
+	/// melee trigger that its swing switches on, and an HP bar.
 	/// </summary>
-	static GameObject Wolf(Transform parent)
+	static GameObject Animal(string name, Transform parent, BotAggroType aggro)
 	{
-		GameObject wolf = Make("Wolf", parent, Vector3.zero, "Animal");
-		Box(wolf, new Vector3(0.8f, 1f, 1.4f), false).center = new Vector3(0, 0.5f, 0);
-		wolf.AddComponent<Rigidbody>();
-		Animator animator = wolf.AddComponent<Animator>();
+		GameObject animal = Make(name, parent, Vector3.zero, "Animal");
+		Box(animal, new Vector3(0.8f, 1f, 1.4f), false).center = new Vector3(0, 0.5f, 0);
+		animal.AddComponent<Rigidbody>();
+		Animator animator = animal.AddComponent<Animator>();
 		animator.AddStateEvent((int)BotAnimationState.Attack, "MeleeSwingBegin", 0.2f);
 		animator.AddStateEvent((int)BotAnimationState.Attack, "MeleeSwingEnd", 0.6f);
-		AnimalBotController bot = wolf.AddComponent<AnimalBotController>();
+		AnimalBotController bot = animal.AddComponent<AnimalBotController>();
+		bot.aggroType = aggro;
 		bot.moveSpeed = 2f;
+		bot.slowRepeatRate = 0.2f; // looks for walls often enough to turn before touching one
 		bot.healthMax = 10;
 		bot.lootTypes = new CraftingIngredient[] { Ing(ItemType.Meat, 2) };
-		bot.meshRenderer = Make("Model", wolf.transform).AddComponent<SkinnedMeshRenderer>();
-		GameObject melee = Make("MeleeTrigger", wolf.transform, new Vector3(0, 1, 0.9f));
+		bot.meshRenderer = Make("Model", animal.transform).AddComponent<SkinnedMeshRenderer>();
+		GameObject melee = Make("MeleeTrigger", animal.transform, new Vector3(0, 1, 0.9f));
 		bot.meleeTrigger = Box(melee, new Vector3(0.6f, 0.6f, 0.6f), true);
 		bot.meleeTrigger.enabled = false;
 		melee.AddComponent<BotMeleeTrigger>().bot = bot;
-		BotHPBar bar = Make("HPBar", wolf.transform, new Vector3(0, 1.5f, 0)).AddComponent<BotHPBar>();
+		BotHPBar bar = Make("HPBar", animal.transform, new Vector3(0, 1.5f, 0)).AddComponent<BotHPBar>();
 		bar.redBar = Make("Red", bar.transform).transform;
 		bar.whiteBar = Make("White", bar.transform).transform;
 		Make("Quad", bar.transform).AddComponent<MeshRenderer>();
-		return wolf;
+		return animal;
 	}
 
 	static Transform HistorySpot(string name, Transform parent, Vector3 position)

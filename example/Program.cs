@@ -36,7 +36,8 @@ public static class Program
 			if(running)
 				Console.WriteLine(Screen());
 		}
-		if(running)
+		// Every run ends with a quit, as the engine's does, so PlayerPrefs are written.
+		if(!Application.quitRequested)
 			Application.Quit();
 	}
 
@@ -62,14 +63,25 @@ public static class Program
 		case "goto/3" when numbers: GameScene.Player.transform.position = new Vector3(n[0], n[1], n[2]); break;
 		case "wait/1" when numbers && n[0] >= 0: Engine.Run(n[0]); return null;
 		case "loot/0": game.LootTheItem(); break;
+		// The inventory button opens the window; its close button closes it.
+		case "inventory/1" when w[1] == "on" || w[1] == "off":
+			if(w[1] == "on")
+				game.weaponController.inventoryWindow.SetActive(true);
+			else
+				game.weaponController.CloseInventory();
+			break;
+		case "recipe/1" or "craft/0" when !game.weaponController.inventoryWindow.activeInHierarchy:
+			return "the inventory window is closed (inventory on)";
 		case "recipe/1" when numbers && n[0] >= 0 && n[0] < RecipesWindow.Instance.recipeItems.Count:
 			RecipesWindow.Instance.recipeItems[(int)n[0]].ItemClick(); break;
 		case "craft/0": RecipeDetails.Instance.Craft(); break;
-		case "item/1":
-			ItemType type;
-			if(!Enum.TryParse(w[1], out type) || !InventoryBackpack.Instance.itemsDictionary.ContainsKey(type))
-				return "no " + w[1] + " in the backpack";
-			InventoryBackpack.Instance.itemsDictionary[type].ItemClick();
+		case string c when c.StartsWith("item/") && w.Length > 1:
+			// A slot is clicked by the item's name as the screen shows it.
+			string name = string.Join(" ", w.Skip(1));
+			InventoryItem slot = InventoryBackpack.Instance.itemsDictionary.Values.FirstOrDefault(i => i.itemStats.itemName == name);
+			if(slot == null)
+				return "no " + name + " in the backpack";
+			slot.ItemClick();
 			break;
 		case "cook/0": game.Cook(); break;
 		case "attack/0":
@@ -101,8 +113,9 @@ public static class Program
 	}
 
 	/// <summary>
-	/// What the screen shows: stat bars, journal, history text, backpack, open screens, where the
-	/// player stands.
+	/// What the screen shows: stat bars, journal, history text, backpack, the equipped weapon, the
+	/// recipes while the inventory window is open, open screens, where the player and the animals
+	/// stand.
 	/// </summary>
 	public static string Screen()
 	{
@@ -115,12 +128,24 @@ public static class Program
 		GameObject[] objects = { game.intro, game.tutor, GameScene.PauseMenu, game.ScreenWin, game.ScreenLose, game.minimapCamera,
 			game.weaponController.inventoryWindow, game.LootButton, GameObject.Find("GreenScreen"), d.barOxygen.BarIndicator };
 		string open = string.Join(", ", screens.Where((s, i) => objects[i] != null && objects[i].activeInHierarchy));
+		InventoryEquipped panel = InventoryEquipped.Instance;
+		string equipped = panel == null || !panel.gameObject.activeInHierarchy ? ""
+			: string.Join(", ", panel.itemsDictionary.Values.Select(i => i.itemStats.itemName));
+		RecipesWindow window = game.weaponController.inventoryWindow.activeInHierarchy ? RecipesWindow.Instance : null;
+		string recipes = window == null ? "" : string.Join(", ", window.recipeItems.Select(r => r.text.text
+			+ (r.button.colors.normalColor.Equals(window.activeColor) ? " (available)" : " (not available)")));
 		Vector3 p = game.playerController.transform.position;
+		string animals = string.Join(", ", UnityEngine.Object.FindObjectsOfType<AnimalBotController>().Select(b => string.Format(CultureInfo.InvariantCulture,
+			"{0} {1:0.0} away ({2})", b.name, Vector3.Distance(p, b.transform.position), b.state.ToString().ToLower())));
 		return "[" + Time.frameCount + (Time.timeScale == 0 ? ", paused" : "") + "] " + bars + "\n"
 			+ (game.lootJournal.gameObject.activeInHierarchy ? "journal: " + game.lootJournal.text.text.Trim().Replace("\n", " | ") + "\n" : "")
 			+ (game.historyText.gameObject.activeInHierarchy ? "history: " + game.historyText.text + "\n" : "")
 			+ "backpack: " + backpack + "\n"
+			+ (equipped.Length > 0 ? "equipped: " + equipped + "\n" : "")
+			+ (window != null
+				? "recipes: " + recipes + "\nrecipe: " + RecipeDetails.Instance.text.text.Trim().Replace("\n", " | ") + "\n" : "")
 			+ "screens: " + open + "\n"
-			+ string.Format(CultureInfo.InvariantCulture, "player: {0:0.0} {1:0.0} {2:0.0}", p.x, p.y, p.z);
+			+ string.Format(CultureInfo.InvariantCulture, "player: {0:0.0} {1:0.0} {2:0.0}", p.x, p.y, p.z)
+			+ (animals.Length > 0 ? "\nanimals: " + animals : "");
 	}
 }

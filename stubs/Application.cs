@@ -13,6 +13,9 @@ public static class Application
     static string dataPath = Path.Combine(Path.GetTempPath(), "UnityStandIn");
     static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
 
+    // Set by Quit, so that a host knows the run has quit.
+    public static bool quitRequested;
+
     // Setting it (even to the same folder) drops the PlayerPrefs in memory: the next use reads that folder's file.
     public static string persistentDataPath
     {
@@ -43,6 +46,7 @@ public static class Application
         foreach (MonoBehaviour mb in Engine.Behaviours())
             if (mb.awoken && !mb.destroyed) Engine.Send(mb, "OnApplicationQuit");
         PlayerPrefs.Save();
+        quitRequested = true;
     }
 }
 

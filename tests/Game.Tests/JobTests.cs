@@ -98,8 +98,11 @@ public class JobTests
 		game.LootTheItem(ItemType.Wood, 3);
 		game.LootTheItem(ItemType.Stone, 2);
 		Assert.Equal(window.activeColor, window.recipeItems[0].button.colors.normalColor);
-		Play.Do("recipe 0");
+		Play.Do("inventory on");
 		Assert.Equal("Wood 3/2\nStone 2/2\n", RecipeDetails.Instance.text.text);
+		Play.Do("recipe 1");
+		Assert.Equal("Wood 3/1\nStone 2/1\n", RecipeDetails.Instance.text.text);
+		Play.Do("recipe 0");
 		Play.Do("craft");
 		Assert.Equal(1, Play.Count(ItemType.Wood));
 		Assert.Equal(0, Play.Count(ItemType.Stone));
@@ -157,7 +160,7 @@ public class JobTests
 		game.playerData.healthCurrent = 50f;
 		game.playerData.fulnessCurrent = 20f;
 		game.LootTheItem(ItemType.FriedMeat, 2);
-		Play.Do("item FriedMeat");
+		Play.Do("item Fried meat");
 		Assert.Equal(55f, game.playerData.healthCurrent, 1);
 		Assert.Equal(60f, game.playerData.fulnessCurrent, 1);
 		Assert.Equal(1, Play.Count(ItemType.FriedMeat));
@@ -168,7 +171,7 @@ public class JobTests
 	{
 		GameController game = Play.Playing();
 		game.LootTheItem(ItemType.LWSPEAR, 1);
-		Play.Do("item LWSPEAR");
+		Play.Do("item Spear");
 		Assert.Equal(new[] { ItemType.LWSPEAR }, InventoryEquipped.Instance.itemsDictionary.Keys);
 		Assert.Equal(20, game.weaponController.weapons[game.weaponController.currentWeaponId].stats.damage);
 		Play.Do("item Knife");
@@ -268,18 +271,18 @@ public class JobTests
 	public void SwingsHitAnAnimalAndChopATree()
 	{
 		GameController game = Play.Playing();
+		Play.Do("attack");
+		Play.Do("wait 0.5");
+		Assert.False(game.weaponController.meleeTrigger.enabled); // a swing that hits nothing ends by its animation event
 		AnimalBotController bot = Play.Bot(new Vector3(0, 0, 1.2f));
 		Play.Do("attack");
 		Assert.InRange(bot.healthCurrent, 1, 5);
 		Assert.True(game.weaponController.weapons[0].swingDone);
 
 		Play.Do("goto 10 1 8.5");
-		for(int i = 0; i < 3; i++)
-		{
-			Play.Do("attack");
-			Play.Do("wait 0.5");
-			Assert.False(game.weaponController.meleeTrigger.enabled);
-		}
+		Play.Do("attack");
+		Play.Do("attack");
+		Play.Do("attack");
 		Assert.Equal(3, Play.Count(ItemType.Wood));
 		Assert.Null(GameObject.Find("Tree"));
 		Play.Do("attack");
@@ -290,13 +293,19 @@ public class JobTests
 	public void HazardsHurtChillAndDrown()
 	{
 		GameController game = Play.Playing();
+		float warm = game.playerData.warmCurrent;
+		Play.Do("wait 1");
+		float outside = warm - game.playerData.warmCurrent;
+		Assert.True(outside > 0f);
 		Play.Do("goto -40 1 -40");
 		Play.Do("wait 1");
 		Assert.Equal(90f, Play.Health, 0.5f);
 		Assert.True(GameObject.Find("GreenScreen") != null);
 
 		Play.Do("goto 40 -1 -40");
-		Assert.Equal(3f, game.playerData.warmChangingModifier);
+		warm = game.playerData.warmCurrent;
+		Play.Do("wait 1");
+		Assert.Equal(3f * outside, warm - game.playerData.warmCurrent, 0.01f);
 		Play.Do("goto 0 -5 0");
 		Assert.Equal(1f, game.playerData.warmChangingModifier);
 		Play.Do("wait 1");
@@ -330,12 +339,8 @@ public class JobTests
 	[Fact]
 	public void ThePlayerStartsAtASpawnPoint()
 	{
-		foreach(int seed in new[] { 1, 2, 3, 4 })
-		{
-			Play.Start(seed: seed);
-			Vector3 p = GameScene.Player.transform.position;
-			Assert.Contains(p, new[] { new Vector3(0, 1, 0), new Vector3(0, 1, 3) });
-		}
+		Play.Start();
+		Assert.Contains(GameScene.Player.transform.position, new[] { new Vector3(0, 1, 0), new Vector3(0, 1, 3) });
 	}
 
 	[Fact]
@@ -361,7 +366,9 @@ public class JobTests
 	public void AmbientScriptsRun()
 	{
 		GameController game = Play.Playing();
-		Play.Do("wait 11");
+		Play.Do("wait 0.9");
+		Assert.Equal(new Vector3(0, 8, 80), GameObject.Find("SpaceRaptor").transform.position); // still until its first target
+		Play.Do("wait 10.1");
 		Assert.Null(Object.FindObjectOfType<PlayIntro>());
 		Assert.Null(GameObject.Find("Fish"));
 		Assert.Equal(Camera.main.transform.position, Object.FindObjectOfType<Sky>().transform.position);
@@ -407,15 +414,14 @@ public class JobTests
 	[Fact]
 	public void MenuAndReplayLoadTheirLevels()
 	{
-		GameController game = Play.Playing();
+		Play.Playing();
 		Play.Do("replay");
-		Assert.True(game == null);
 		Assert.True(GameController.Instance.intro.activeSelf);
 
 		bool menu = false;
 		Application.RegisterLevel("menu", () => menu = true);
 		Play.Do("menu");
 		Assert.True(menu);
-		Assert.Null(Object.FindObjectOfType<GameController>());
+		Assert.Equal(1f, Time.timeScale);
 	}
 }

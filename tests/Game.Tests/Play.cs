@@ -22,6 +22,7 @@ static class Play
 	/// </summary>
 	public static GameController Start(bool keepSaves = false, int seed = 1)
 	{
+		Time.timeScale = 1f; // as in a new process
 		Engine.Clear();
 		Application.persistentDataPath = prefs;
 		if(!keepSaves)

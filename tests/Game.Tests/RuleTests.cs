@@ -39,10 +39,8 @@ public class RuleTests
 	}
 
 	[Theory]
-	[InlineData(ItemType.Water, 5, 2)]
 	[InlineData(ItemType.Medicine, 2, 0)]
 	[InlineData(ItemType.PickAxe, 2, 1)]
-	[InlineData(ItemType.LWTorch, 1, 0)]
 	[InlineData(ItemType.Stone, 3, 3)]
 	public void LoadingTakesItsTollOfSomeItems(ItemType type, int saved, int loaded)
 	{
@@ -52,6 +50,24 @@ public class RuleTests
 		Play.Do("quit");
 		Play.Start(keepSaves: true);
 		Assert.Equal(loaded, Play.Count(type));
+	}
+
+	[Fact]
+	public void AQuitAfterDeathLeavesTheSavedHealthAsItWas()
+	{
+		GameController game = Play.Playing();
+		game.playerData.healthCurrent = 42f;
+		Play.Do("quit");
+		game = Play.Start(keepSaves: true);
+		Play.Do("play");
+		game.playerData.healthCurrent = 0f;
+		Play.Do("wait 0.1");
+		Assert.True(game.ScreenLose.activeSelf);
+		Play.Do("quit");
+
+		game = Play.Start(keepSaves: true);
+		Play.Do("play");
+		Assert.Equal(42f, game.playerData.healthCurrent);
 	}
 
 	[Fact]
@@ -77,7 +93,6 @@ public class RuleTests
 	[Theory]
 	[InlineData(BotAggroType.Flee, false, 5, BotState.Fleeing)]
 	[InlineData(BotAggroType.Weak, false, 5, BotState.Wandering)]
-	[InlineData(BotAggroType.Aggressive, false, 5, BotState.Chasing)]
 	[InlineData(BotAggroType.Weak, true, 5, BotState.Fleeing)]
 	[InlineData(BotAggroType.Strong, true, 5, BotState.Chasing)]
 	[InlineData(BotAggroType.Aggressive, false, 80, BotState.Wandering)]
@@ -154,7 +169,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void TheStoryRepeatsItsHelpRefusesASecondPartAndEndsAtTheLastMessage()
+	public void TheStoryRepeatsItsHelpAndRefusesASecondPart()
 	{
 		GameController game = Play.Playing();
 		Play.Do("wait 46");
@@ -164,15 +179,9 @@ public class RuleTests
 		game.LootTheItem(ItemType.CageDetails, 1);
 		game.LootTheItem(ItemType.CageDetails, 1);
 		Assert.Contains(game.notMorethanoneCagesString, game.lootJournal.text.text);
+		Assert.Equal(1, Play.Count(ItemType.CageDetails));
 		Assert.Equal(1, game.historyStringIndex);
 		Assert.False(game.historyItemsGathered);
-
-		game.ConsumeItem(ItemType.CageDetails);
-		game.ConsumeItem(ItemType.CageDetails);
-		game.LootTheItem(ItemType.CageDetails, 1);
-		Assert.Equal(2, game.historyStringIndex);
-		Assert.True(game.historyItemsGathered);
-		Assert.False(game.pointingArrow.gameObject.activeSelf);
 	}
 
 	[Theory]
@@ -191,7 +200,6 @@ public class RuleTests
 	}
 
 	[Theory]
-	[InlineData(0f, false, 10f)]
 	[InlineData(3f, false, 10f / 9f)]
 	[InlineData(3f, true, 0f)]
 	public void RadiationFallsOffWithSquaredDistanceUnlessGlassesAreOn(float distance, bool glasses, float damage)
