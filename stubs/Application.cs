@@ -13,7 +13,7 @@ public static class Application
     static string dataPath = Path.Combine(Path.GetTempPath(), "UnityStandIn");
     static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
 
-    // Set by Quit, so that a host knows the run has quit.
+    // Set by Quit, so that a host loop can stop.
     public static bool quitRequested;
 
     // Setting it (even to the same folder) drops the PlayerPrefs in memory: the next use reads that folder's file.
