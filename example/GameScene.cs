@@ -100,7 +100,7 @@ public static class GameScene
 		Make("Knob", joystick.transform).AddComponent<Image>();
 		Image joystickImage = Make("JoystickImage", gameView.transform).AddComponent<Image>();
 
-		LootJournal journal = Make("Journal", canvas.transform).AddComponent<LootJournal>();
+		LootJournal journal = Make("Journal", canvas.transform, Vector3.zero, null, false).AddComponent<LootJournal>(); // shown by its first message
 		Make("Text", journal.transform).AddComponent<Text>();
 		GameObject historyPanel = Make("HistoryPanel", canvas.transform, Vector3.zero, null, false);
 		historyPanel.AddComponent<HistoryPhraseRemove>();

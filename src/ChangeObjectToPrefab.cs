@@ -31,8 +31,10 @@ public class ChangeObjectToPrefab : MonoBehaviour {
 								it.name = prefab.name;
 								it.transform.parent = transform;
 								// Replaces each target with a prefab copy at the same pose,
-								// parented here, and then deletes the original.
+								// parented here, and then deletes the original; the copy takes
+								// its place in the list.
 								DestroyImmediate (objects [i].gameObject);
+								objects [i] = it.transform;
 
 
 						}

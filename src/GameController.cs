@@ -258,8 +258,9 @@ public class GameController : MonoBehaviour
 
        playerData.UpdateStats();
 
-        // Key R wipes all PlayerPrefs, including saves and the tutorial flag.
-        if(Input.GetKeyDown(KeyCode.R))
+        // Key R wipes all PlayerPrefs, including saves and the tutorial flag; it is read as held,
+        // since a fixed step may fall on no frame of the press.
+        if(Input.GetKey(KeyCode.R))
         PlayerPrefs.DeleteAll();
     
     }

@@ -20,13 +20,13 @@ public class LootItem : MonoBehaviour
 	public bool isEventTrigger;
 
 	/// <summary>
-	/// Refreshing only runs for multi-use loot; with a single use the object is removed or disabled
-	/// on the first loot.
+	/// Refreshing only runs for multi-use or infinite loot; with a single use the object is removed
+	/// or disabled on the first loot.
 	/// </summary>
 	void Start()
 	{
 		refreshingTimer = refreshingPeriod;
-		if(lootsCount > 1 && hasRefreshingPeriod)
+		if((lootsCount > 1 || !isFinite) && hasRefreshingPeriod)
 		{
 			InvokeRepeating("SlowUpdate", slowRepeatRate, slowRepeatRate);
 		}

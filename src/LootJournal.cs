@@ -37,14 +37,10 @@ public class LootJournal : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Any messages queued before Start are dropped, so the loop that follows finds an empty list.
+	/// Messages queued before Start, while the journal was first shown, get their full time again.
 	/// </summary>
 	void Start()
 	{
-		if(messages.Count > 0)
-		{
-			messages.Clear();
-		}
 		foreach(LootMessage lm in messages)
 		{
 			lm.time = baseTime;
@@ -106,8 +102,12 @@ public class LootJournal : MonoBehaviour
 	{
 		LootMessage lm = new LootMessage(str, baseTime);
 		messages.Add(lm);
-		// Updating right away shows the new line at once, and also takes one tick off every
-		// message.
+		// Updating right away shows the new line at once; each message first gets back the tick
+		// that this update takes off.
+		foreach(LootMessage m in messages)
+		{
+			m.time += slowUpdateRate;
+		}
 		SlowUpdate();
 	}
 }

@@ -333,7 +333,8 @@ public class PlayerData : MonoBehaviour
 			}
 		}
 
-		barWater.SetCurrent((int)waterCurrent);
+		if(barWater != null)
+			barWater.SetCurrent((int)waterCurrent);
 	}
 
 	// also update message
@@ -351,8 +352,8 @@ public class PlayerData : MonoBehaviour
 			}
 		}
 
-		// Unlike Awake, this assumes barWarm is assigned.
-		barWarm.SetCurrent((int)warmCurrent);
+		if(barWarm != null)
+			barWarm.SetCurrent((int)warmCurrent);
 	}
 
 	/// <summary>

@@ -60,6 +60,11 @@ public class SpawnItems : MonoBehaviour
 			// change parent via SetParent() to scale changes from the parent
 			itemGO.transform.localPosition = Vector3.zero;
 			itemGO.transform.localRotation = Quaternion.identity;
+			LootItem li = itemGO.GetComponent<LootItem>();
+			if(li != null)
+			{
+				li.parentSI = this;
+			}
 		}
 	}
 

@@ -31,11 +31,11 @@ public static class Input
     static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
     static Touch[] current = new Touch[0];
 
-    public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+    public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
 
     public static Touch[] touches { get { return (Touch[])current.Clone(); } }
 
-    // Host API: the key counts as pressed during the next frame only.
+    // Host API: the key counts as held during the next frame only.
     public static void PressKey(KeyCode key) { keysDown.Add(key); }
 
     // Host API: these touches are seen during the next frame only.

@@ -37,6 +37,8 @@ public class JobTests
 	public void LootInRangeGoesIntoBackpackHotPanelAndJournal()
 	{
 		GameController game = Play.Playing();
+		Play.Do("wait 1.5");
+		Assert.True(game.lootJournal.gameObject.activeSelf); // the start items' lines, which first showed it
 		Play.Do("goto 6 1 0");
 		Assert.True(game.LootButton.activeSelf);
 		Play.Do("loot");
@@ -50,7 +52,14 @@ public class JobTests
 		SpawnItems spawner = Play.Find<SpawnItems>("ItemSpawner");
 		Assert.True(spawner.itemGO == null);
 		Play.Do("wait 13");
-		Assert.NotNull(spawner.itemGO.GetComponent<LootItem>());
+		Assert.Same(spawner, spawner.itemGO.GetComponent<LootItem>().parentSI);
+
+		LootItem spring = new GameObject("Spring").AddComponent<LootItem>();
+		spring.isFinite = false;
+		Play.Do("wait 0.1");
+		Assert.True(spring.Loot());
+		Play.Do("wait 6");
+		Assert.True(spring.Loot()); // infinite loot opens again after its refreshing period
 	}
 
 	[Fact]
@@ -191,8 +200,10 @@ public class JobTests
 		Assert.Equal(70f, data.energyCurrent, 0.1f);
 		Assert.InRange(data.barWater.pcur, 97, 98);
 
+		data.barWater = data.barWarm = null; // Awake lets these two be missing
 		data.fulnessCurrent = 0f;
 		Play.Do("wait 10");
+		Assert.DoesNotContain("Exception", Play.Log.ToString());
 		Assert.Contains(data.hungryText, game.lootJournal.text.text);
 		Assert.Equal(98f, data.healthCurrent, 0.1f);
 
