@@ -138,7 +138,7 @@ public class AnimalBotController : MonoBehaviour
 
 	public SpawnAnimalBot parentSpawnPoint;
 
-	private float dt;
+	private float rangedAttackCooldown;
 
 	/// <summary>
 	/// A state whose value is 0 to 2 maps to value / 2 (1 gives 0.5). Later states keep the last
@@ -162,8 +162,7 @@ public class AnimalBotController : MonoBehaviour
 		// without one logs an error.
 		if (this.isMelee && this.meleeTrigger == null)
 		{
-			IEnumerable<Collider> componentsInChildren = base.GetComponentsInChildren<Collider>();
-			this.meleeTrigger = componentsInChildren.FirstOrDefault((Collider c) => c.isTrigger);
+			this.meleeTrigger = base.GetComponentsInChildren<Collider>().FirstOrDefault((Collider c) => c.isTrigger);
 			if (this.meleeTrigger == null)
 			{
 				Debug.LogError("meleeTrigger is not set");
@@ -237,14 +236,14 @@ public class AnimalBotController : MonoBehaviour
 	/// Setting the current state again does nothing, and once Death is set no other state is taken.
 	/// strAnim needs an entry at every state's enum value.
 	/// </summary>
-	private void ChangeState(BotAnimationState st)
+	private void ChangeState(BotAnimationState newState)
 	{
-		if (this.animationState == st || this.animationState == BotAnimationState.Death)
+		if (this.animationState == newState || this.animationState == BotAnimationState.Death)
 		{
 			return;
 		}
 		this.CheckIfExists();
-		this.animationState = st;
+		this.animationState = newState;
 		if (this.isAnimation)
 		{
 			this._animation.Play(this.strAnim[(int)this.animationState]);
@@ -451,7 +450,7 @@ public class AnimalBotController : MonoBehaviour
 	{
 		this.RotateToPlayer(180f);
 		this.ChangeState(BotAnimationState.Run);
-		this.Move(1f);
+		this.Move(runSpeedModifier);
 	}
 
 	private void Wandering()
@@ -464,7 +463,7 @@ public class AnimalBotController : MonoBehaviour
 		}
 		else if (this.animationState == BotAnimationState.Run)
 		{
-			this.Move(1f);
+			this.Move(runSpeedModifier);
 			this.RotateWandering();
 		}
 	}
@@ -477,8 +476,7 @@ public class AnimalBotController : MonoBehaviour
 	{
 		if (this.isMelee)
 		{
-			float num = Vector3.Distance(GameController.Instance.playerController.transform.position, this.meleeTrigger.transform.position);
-			if (num > this.maxDistanceFromMeleeTrigger)
+			if (Vector3.Distance(GameController.Instance.playerController.transform.position, this.meleeTrigger.transform.position) > this.maxDistanceFromMeleeTrigger)
 			{
 				return true;
 			}
@@ -496,15 +494,15 @@ public class AnimalBotController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// dt is the ranged shot cooldown. The ray is fired whenever it has run out, before the attack
+	/// The ray is fired whenever the ranged shot cooldown has run out, before the attack
 	/// animation is requested.
 	/// </summary>
 	private void Attack()
 	{
 		if (this.canAttack)
 		{
-			Debug.Log("CANATACKDT" + this.dt);
-			if (this.dt <= 0f)
+			Debug.Log("CANATACKDT" + this.rangedAttackCooldown);
+			if (this.rangedAttackCooldown <= 0f)
 			{
 				this.PerformRangedAttack();
 			}
@@ -543,7 +541,7 @@ public class AnimalBotController : MonoBehaviour
 		if (this.CheckIfMoveForAttack())
 		{
 			this.ChangeState(BotAnimationState.Run);
-			this.Move(1f);
+			this.Move(runSpeedModifier);
 		}
 		else
 		{
@@ -556,15 +554,15 @@ public class AnimalBotController : MonoBehaviour
 		base.transform.rotation = Quaternion.LookRotation(this.parentSpawnPoint.transform.position - base.transform.position, Vector3.up);
 		this._trfRotationEuler.y = base.transform.rotation.eulerAngles.y;
 		base.transform.rotation = Quaternion.Euler(this._trfRotationEuler);
-		this.Move(1f);
+		this.Move(runSpeedModifier);
 	}
 
 	/// <summary>
-	/// Bots only act while gameState is 0.
+	/// Bots only act while the game is played.
 	/// </summary>
 	private void Update()
 	{
-		if (GameController.Instance.playerData.gameState != 0)
+		if (GameController.Instance.playerData.gameState != GameState.Play)
 		{
 			return;
 		}
@@ -579,13 +577,13 @@ public class AnimalBotController : MonoBehaviour
 			this.Death();
 			return;
 		}
-		if (this.dt > 0f)
+		if (this.rangedAttackCooldown > 0f)
 		{
-			this.dt -= Time.deltaTime;
+			this.rangedAttackCooldown -= Time.deltaTime;
 		}
 		else
 		{
-			this.dt = 0f;
+			this.rangedAttackCooldown = 0f;
 		}
 		this.CheckIfExists();
 		this.UpdateCurrentDistance();
@@ -626,10 +624,8 @@ public class AnimalBotController : MonoBehaviour
 		{
 			if (this.isRandomLoot)
 			{
-				CraftingIngredient[] array = this.lootTypes;
-				for (int i = 0; i < array.Length; i++)
+				foreach (CraftingIngredient craftingIngredient in this.lootTypes)
 				{
-					CraftingIngredient craftingIngredient = array[i];
 					if (UnityEngine.Random.value > 0.5f)
 					{
 						GameController.Instance.LootTheItem(craftingIngredient.type, craftingIngredient.count);
@@ -638,11 +634,9 @@ public class AnimalBotController : MonoBehaviour
 			}
 			else
 			{
-				CraftingIngredient[] array2 = this.lootTypes;
-				for (int j = 0; j < array2.Length; j++)
+				foreach (CraftingIngredient craftingIngredient in this.lootTypes)
 				{
-					CraftingIngredient craftingIngredient2 = array2[j];
-					GameController.Instance.LootTheItem(craftingIngredient2.type, craftingIngredient2.count);
+					GameController.Instance.LootTheItem(craftingIngredient.type, craftingIngredient.count);
 				}
 			}
 		}
@@ -650,19 +644,16 @@ public class AnimalBotController : MonoBehaviour
 		{
 			if (this.lootPrefab != null)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(this.lootPrefab, base.transform.position, base.transform.rotation) as GameObject;
-				LootItem component = gameObject.GetComponent<LootItem>();
+				GameObject loot = UnityEngine.Object.Instantiate(this.lootPrefab, base.transform.position, base.transform.rotation) as GameObject;
 				List<CraftingIngredient> list = new List<CraftingIngredient>();
-				CraftingIngredient[] array3 = this.lootTypes;
-				for (int k = 0; k < array3.Length; k++)
+				foreach (CraftingIngredient craftingIngredient in this.lootTypes)
 				{
-					CraftingIngredient craftingIngredient3 = array3[k];
 					if (UnityEngine.Random.value > 0.5f)
 					{
-						list.Add(craftingIngredient3);
+						list.Add(craftingIngredient);
 					}
 				}
-				component.whatToLoot = list.ToArray();
+				loot.GetComponent<LootItem>().whatToLoot = list.ToArray();
 			}
 			else
 			{
@@ -671,9 +662,8 @@ public class AnimalBotController : MonoBehaviour
 		}
 		else if (this.lootPrefab != null)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(this.lootPrefab, base.transform.position, base.transform.rotation) as GameObject;
-			LootItem component2 = gameObject2.GetComponent<LootItem>();
-			component2.whatToLoot = this.lootTypes;
+			GameObject loot = UnityEngine.Object.Instantiate(this.lootPrefab, base.transform.position, base.transform.rotation) as GameObject;
+			loot.GetComponent<LootItem>().whatToLoot = this.lootTypes;
 		}
 		else
 		{
@@ -754,25 +744,21 @@ public class AnimalBotController : MonoBehaviour
 	/// <summary>
 	/// The origin is jittered by up to ±rangedAttackPrecision on each axis. The direction is taken
 	/// from the unjittered point, so the line shifts in parallel. Only a first hit on a Player
-	/// collider counts, and a miss leaves dt at 0 so the bot retries next frame.
+	/// collider counts, and a miss leaves the cooldown at 0 so the bot retries next frame.
 	/// </summary>
 	public void PerformRangedAttack()
 	{
-		float num = UnityEngine.Random.Range(-1f, 1f) * this.rangedAttackPrecision;
-		float num2 = UnityEngine.Random.Range(-1f, 1f) * this.rangedAttackPrecision;
-		float num3 = UnityEngine.Random.Range(-1f, 1f) * this.rangedAttackPrecision;
-		Vector3 vector = new Vector3(num, num2, num3);
-		Ray ray = new Ray(base.transform.position + base.transform.forward * 0.25f + base.transform.up + vector, GameController.Instance.playerController.transform.position - (base.transform.position + base.transform.up));
+		Vector3 jitter = new Vector3(UnityEngine.Random.Range(-1f, 1f) * this.rangedAttackPrecision, UnityEngine.Random.Range(-1f, 1f) * this.rangedAttackPrecision, UnityEngine.Random.Range(-1f, 1f) * this.rangedAttackPrecision);
+		Ray ray = new Ray(base.transform.position + base.transform.forward * 0.25f + base.transform.up + jitter, GameController.Instance.playerController.transform.position - (base.transform.position + base.transform.up));
 		RaycastHit raycastHit;
 		if (Physics.Raycast(ray, out raycastHit, this.distanceToRangedAttack))
 		{
 			Debug.DrawLine(ray.origin, raycastHit.point, new Color(1f, 1f, 0f), 0.1f);
 			if (raycastHit.collider.tag == "Player")
 			{
-				PlayerController componentInParent = raycastHit.transform.GetComponentInParent<PlayerController>();
 				this.DamageThePlayer();
 				Debug.Log("ATTAAAACKA RANGE!!");
-				this.dt = this.attackInterval;
+				this.rangedAttackCooldown = this.attackInterval;
 			}
 		}
 	}
