@@ -429,8 +429,7 @@ public class GameController : MonoBehaviour
         {
             case ItemType.CageDetails:
                 // Shows the story text for the current progress index.
-                string s = historyStrings[historyStringIndex];
-                historyText.text = s;
+                historyText.text = historyStrings[historyStringIndex];
                 historyText.transform.parent.gameObject.SetActive(true);
 
                 break;
@@ -597,10 +596,10 @@ public class GameController : MonoBehaviour
         InventoryItem origItem = InventoryBackpack.Instance.itemsDictionary[type];
         // The equipped slot gets a copy that shares the original's stats and points back at the
         // backpack.
-        InventoryItem newIItem = Instantiate(origItem);
-        newIItem.parentInventory = InventoryBackpack.Instance;
-        newIItem.itemStats = origItem.itemStats;
-        InventoryEquipped.Instance.AddItem(newIItem);
+        InventoryItem equippedItem = Instantiate(origItem);
+        equippedItem.parentInventory = InventoryBackpack.Instance;
+        equippedItem.itemStats = origItem.itemStats;
+        InventoryEquipped.Instance.AddItem(equippedItem);
 
         weaponController.ChangeWeaponTo(type);
     }

@@ -10,7 +10,7 @@ public class SpawnAnimalBot : MonoBehaviour
 
 	private float dist;
 	[DoNotSerialize] public float dhi;
-	private float md;
+	private float minBotDistance;
 	private float t;
 	 
 	private GameObject bot;
@@ -96,7 +96,7 @@ public class SpawnAnimalBot : MonoBehaviour
 				if (cnt < max)
 				{
 					
-					md = 99999f;
+					minBotDistance = 99999f;
 					for (int i = 0; i < cnt; i++)
 					{
 						// Destroyed bots compare equal to null and are pruned here, freeing slots
@@ -110,25 +110,25 @@ public class SpawnAnimalBot : MonoBehaviour
 						else
 						{
 							dist = Vector3.Distance(Bots[i].transform.position, transform.position);
-							if (dist > 0.001f && dist < md)
+							if (dist > 0.001f && dist < minBotDistance)
 							{
-								md = dist;
+								minBotDistance = dist;
 							}
 						}
 					}
 					
 					// A new bot needs a gap over 8 units from every other bot; distances below
 					// 0.001 are ignored.
-					if (md > 8f)
+					if (minBotDistance > 8f)
 					{
 						bot = Instantiate(Resources.Load("Bots/" + prefabNames[rnd]), transform.position + new Vector3(0f, Random.Range(-1.1f, 1.1f), 0f), Quaternion.Euler(new Vector3(0f, Random.Range(0, 359), 0f))) as GameObject;
 						bot.transform.SetParent(transform);
 						bot.name = prefabNames[rnd];
-						AnimalBotController abc = bot.GetComponent<AnimalBotController>();
-						if(abc != null)
+						AnimalBotController botController = bot.GetComponent<AnimalBotController>();
+						if(botController != null)
 						{
-							abc.parentSpawnPoint = this;
-							Bots.Add(abc);
+							botController.parentSpawnPoint = this;
+							Bots.Add(botController);
 							Debug.Log("AAA DINO");
 						}
 					}
