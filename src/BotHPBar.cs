@@ -38,7 +38,7 @@ public class BotHPBar : MonoBehaviour
 	{
 		if (this.rend.isVisible)
 		{
-			this.percentage = (float)this.bot.healthCurrent / (float)this.bot.healthMax;
+			this.percentage = (float)this.bot.healthCurrent / this.bot.healthMax;
 			this.redBar.localScale = new Vector3(this.percentage, this.redBar.localScale.y, this.redBar.localScale.z);
 			this.whiteBar.localScale = new Vector3(1f - this.percentage, this.redBar.localScale.y, this.redBar.localScale.z);
 			base.transform.rotation = this.camTrf.rotation;

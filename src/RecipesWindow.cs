@@ -50,7 +50,7 @@ public class RecipesWindow : MonoBehaviour
 
 			foreach(CraftingRecipe r in ItemsSetup.Instance.recipes)
 			{
-				RecipeItem ri = ((GameObject)GameObject.Instantiate(recipeItemPrefab)).GetComponent<RecipeItem>();
+				RecipeItem ri = GameObject.Instantiate(recipeItemPrefab).GetComponent<RecipeItem>();
 				ri.craftingRecipe = r;
 				ri.transform.SetParent(recipesGridTrf, false);
 
