@@ -5,7 +5,7 @@ public class BotAdder : MonoBehaviour {
 	public float radius = 0;
 
 	public float botTimeDelay;
-	float _t;
+	float _timer;
 	public GameObject bot;
 	public bool makeNewBots = false;
 	GameController gm;
@@ -18,7 +18,7 @@ public class BotAdder : MonoBehaviour {
 		// In spawning mode the first bot waits one full delay; otherwise one bot is made
 		// immediately.
 		if(makeNewBots)
-			_t = botTimeDelay;
+			_timer = botTimeDelay;
 		else
 			MakeBot();
 	
@@ -30,12 +30,12 @@ public class BotAdder : MonoBehaviour {
 		if (makeNewBots)
 		{
 
-			_t -= Time.deltaTime;
+			_timer -= Time.deltaTime;
 			// After firing, the timer is reset to the delay, so the interval does not count any
 			// overshoot.
-			if(_t <= 0)
+			if(_timer <= 0)
 			{
-				_t = botTimeDelay;
+				_timer = botTimeDelay;
 				MakeBot();
 			}
 		}

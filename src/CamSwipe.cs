@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 public class CamSwipe : MonoBehaviour {
 
-	private Vector3 fp;
-	private Vector3 lp;
+	private Vector3 firstPosition;
+	private Vector3 lastPosition;
 	private float dragDistance;
 	public Vector2 dv;
 	List <Vector3> touchPositions = new List<Vector3>();
@@ -27,20 +27,20 @@ public class CamSwipe : MonoBehaviour {
 			}
 			// A tap with no movement leaves the list empty and is ignored.
 			if (touch.phase == TouchPhase.Ended && touchPositions.Count > 0) {
-				fp = touchPositions [0];
-				lp = touchPositions [touchPositions.Count - 1];
-				if (Mathf.Abs (lp.x - fp.x) > dragDistance || Mathf.Abs (lp.y - fp.y) > dragDistance) {//It's a drag
+				firstPosition = touchPositions [0];
+				lastPosition = touchPositions [touchPositions.Count - 1];
+				if (Mathf.Abs (lastPosition.x - firstPosition.x) > dragDistance || Mathf.Abs (lastPosition.y - firstPosition.y) > dragDistance) {//It's a drag
 					//check if the drag is vertical or horizontal
-					dv = new Vector2(lp.x - fp.x, lp.y - fp.y);
+					dv = new Vector2(lastPosition.x - firstPosition.x, lastPosition.y - firstPosition.y);
 					// The dominant axis decides the direction; ties count as vertical.
-					if (Mathf.Abs (lp.x - fp.x) > Mathf.Abs (lp.y - fp.y)) {   //If the horizontal movement is greater than the vertical movement...
-						if ((lp.x > fp.x)) { //If the movement was to the right)
+					if (Mathf.Abs (lastPosition.x - firstPosition.x) > Mathf.Abs (lastPosition.y - firstPosition.y)) {   //If the horizontal movement is greater than the vertical movement...
+						if ((lastPosition.x > firstPosition.x)) { //If the movement was to the right)
 							Debug.Log ("Right Swipe");
 						} else {	//Else  if the movement was to the left
 							Debug.Log ("Left Swipe");
 						}
 					} else {
-						if (lp.y > fp.y) { //If the movement was up
+						if (lastPosition.y > firstPosition.y) { //If the movement was up
 							Debug.Log ("Up Swipe");
 						} else {   //If the movement was down
 							Debug.Log ("Down Swipe");

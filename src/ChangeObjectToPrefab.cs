@@ -27,14 +27,14 @@ public class ChangeObjectToPrefab : MonoBehaviour {
 						for (int i =0; i< objects.Length; i++) {
 			
 								var ob = objects [i];
-								var it = GameObject.Instantiate (prefab, ob.position, ob.rotation) as GameObject;
-								it.name = prefab.name;
-								it.transform.parent = transform;
+								var copy = GameObject.Instantiate (prefab, ob.position, ob.rotation) as GameObject;
+								copy.name = prefab.name;
+								copy.transform.parent = transform;
 								// Replaces each target with a prefab copy at the same pose,
 								// parented here, and then deletes the original; the copy takes
 								// its place in the list.
 								DestroyImmediate (objects [i].gameObject);
-								objects [i] = it.transform;
+								objects [i] = copy.transform;
 
 
 						}

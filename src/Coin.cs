@@ -3,13 +3,13 @@ using UnityEngine;
 public class Coin : MonoBehaviour {
 
 
-	float _a;
-	float _y;
+	float _bobAngle;
+	float _startY;
 	public int addMoney;
 	
 	// Use this for initialization
 	void Start () {
-		_y = transform.position.y;
+		_startY = transform.position.y;
 
 
 		// The 90° tilt is applied once; the spin in Update then turns about the local Z axis.
@@ -26,11 +26,11 @@ public class Coin : MonoBehaviour {
 
 	void Update () {
 	
-		_a+= Time.deltaTime*2;
+		_bobAngle+= Time.deltaTime*2;
 		
-		// The coin bobs ±0.125 around its start height; the period is π seconds because _a grows
-		// at 2 per second.
-		transform.position = new Vector3(transform.position.x,_y +Mathf.Sin(_a)*0.125F,transform.position.z);
+		// The coin bobs ±0.125 around its start height; the period is π seconds because _bobAngle
+		// grows at 2 per second.
+		transform.position = new Vector3(transform.position.x,_startY +Mathf.Sin(_bobAngle)*0.125F,transform.position.z);
 		transform.Rotate (new Vector3(0,0,150*Time.deltaTime));
 	}
 }

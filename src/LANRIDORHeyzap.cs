@@ -10,14 +10,14 @@ public class LANRIDORHeyzap : MonoBehaviour {
 	public bool bannerIsBottom = false;
 	public bool test = false;
 
-	private float t;
+	private float adTimer;
 
 	// Use this for initialization
 	void Start () {
 
 		// Starts above the 50 second threshold, so the first interstitial shows on the first
 		// frame.
-		t = 107;
+		adTimer = 107;
 		HeyzapAds.start(publisherId,HeyzapAds.FLAG_NO_OPTIONS);
 
 		if (test)
@@ -36,13 +36,13 @@ public class LANRIDORHeyzap : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		t += Time.deltaTime;
+		adTimer += Time.deltaTime;
 
 		// After the first ad, an interstitial is requested roughly every 50 seconds of scaled
 		// time.
-		if(t>50)
+		if(adTimer>50)
 		{
-			t = 0;
+			adTimer = 0;
 			HZInterstitialAd.show ("default");
 		}
 	}

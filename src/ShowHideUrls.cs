@@ -8,20 +8,20 @@ public class ShowHideUrls : MonoBehaviour {
             
     public GameObject btn2;
             
-    bool b = false;
+    bool anyMenuActive = false;
     
     // Update is called once per frame
     void Update () {
 
 	    // The buttons are shown while any menu panel is active and hidden when none is.
-	    b = false;
+	    anyMenuActive = false;
 
-        foreach (GameObject mm in menu)
+        foreach (GameObject panel in menu)
         {
-	        if (mm.activeSelf) b = true;	        
+	        if (panel.activeSelf) anyMenuActive = true;	        
         }
 	    
-	    if (b)
+	    if (anyMenuActive)
 	    {
 	        // Checking first avoids calling SetActive when nothing changes.
 	        if (!btn1.activeSelf) btn1.SetActive(true);

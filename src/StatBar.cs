@@ -9,7 +9,7 @@ public class StatBar : MonoBehaviour
 	public GameObject BarIndicator;
 	public GameObject BarBack;
 
-	float dx;
+	float fill;
 	public Image indicatorImage;
 
 	// Use this for initialization
@@ -19,36 +19,36 @@ public class StatBar : MonoBehaviour
 		indicatorImage.color = barColor;
 	}
 	
-	public void SetCurrent(int a)
+	public void SetCurrent(int value)
 	{
-		if (a < 0) {
+		if (value < 0) {
 			pcur = 0;
-		} else if (a > pmax) {
+		} else if (value > pmax) {
 			pcur = pmax;
 		} else {
-			pcur = a;
+			pcur = value;
 		}
-		dx = (float)pcur / (float)pmax;
-		if (dx > 1)
-			dx = 1;
-		else if (dx < 0)
-			dx = 0;
-		indicatorImage.fillAmount = dx;
+		fill = (float)pcur / pmax;
+		if (fill > 1)
+			fill = 1;
+		else if (fill < 0)
+			fill = 0;
+		indicatorImage.fillAmount = fill;
 
 	}
 	
-	public void SetMax(int a)
+	public void SetMax(int value)
 	{
 		// Zero or negative values are ignored and the previous maximum stays.
-		if(a>0)
-		pmax = a;
+		if(value>0)
+		pmax = value;
 	}
 
 	void Update()
 	{
 		// Recomputed every frame so direct changes to pcur or pmax still show; pcur 30 of pmax 120
 		// fills 0.25.
-		dx = Mathf.Clamp01 ((float)pcur / (float)pmax);
-		indicatorImage.fillAmount = dx;
+		fill = Mathf.Clamp01 ((float)pcur / pmax);
+		indicatorImage.fillAmount = fill;
 	}
 }

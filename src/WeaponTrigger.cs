@@ -27,11 +27,11 @@ public class WeaponTrigger : MonoBehaviour
 		{
 			// Disabling the melee trigger makes one swing land at most one hit.
 			weaponController.meleeTrigger.enabled = false;
-			AnimalBotController a = other.GetComponent<AnimalBotController> ();
-			if (a != null) {
+			AnimalBotController animal = other.GetComponent<AnimalBotController> ();
+			if (animal != null) {
 				// The int overload excludes the upper bound: damage 10 gives 5 to 9.
 				int random = Random.Range (weaponController.weapons [weaponController.currentWeaponId].stats.damage / 2, weaponController.weapons [weaponController.currentWeaponId].stats.damage);
-				a.GetHit (random);
+				animal.GetHit (random);
 				Debug.Log ("Animal " + other.gameObject.name + " suffers " + random + " damage");
 			}
 			weaponController.meleeTrigger.enabled = false;
